@@ -1,0 +1,14 @@
+namespace Spine {
+	/// <summary>
+	/// Texture pixel formats for atlas pages.
+	/// </summary>
+	public enum Format {
+		Alpha,
+		Intensity,
+		LuminanceAlpha,
+		RGB565,
+		RGBA4444,
+		RGB888,
+		RGBA8888,
+	}
+}
