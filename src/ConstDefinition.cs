@@ -32,7 +32,7 @@ public enum ECardColor
 
 public enum ECardsType
 {
-    _2D,
+    Envelope,
     _3D
 }
 

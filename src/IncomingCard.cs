@@ -50,8 +50,6 @@ public class IncomingCard : MonoBehaviour
 		m_WinPanel.gameObject.SetActive (false);
 	}
 
-	public delegate void CardBellowShown();
-
 	/// <summary>
 	/// Waits delay seconds, then fills the card image from 0 to 1 over duration and calls
 	/// finishCallback. If duration is 0 or less the loop is skipped and the fill jumps to 1.

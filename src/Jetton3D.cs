@@ -343,7 +343,6 @@ public class Jetton3D : MonoBehaviour
 	}
 
 
-	public delegate void Jetton3DIsShownOnPositionCallback(Jetton3D jetton);
 	public void showOnWCPosition(Vector3 showPosition, float delay, Jetton3DIsShownOnPositionCallback callback){
 		Material mat = GetComponent<Renderer>().material;
 

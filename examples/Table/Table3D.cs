@@ -1,0 +1,406 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// GameController3D's table as its scene holds it: the board of 32 cards (and their poker-style
+/// variants) in four rows by suit, the chip anchors over them, the chip bar in front, the dealer
+/// with its deck and slots, the HUD, the style menu and the buy panel. The camera looks straight
+/// down on the board.
+/// </summary>
+public class Table3D : Table
+{
+	public GameController3D m_Controller;
+	public Dealer m_Dealer;
+	public List<CardOnBoard> m_OldStyleCards = new List<CardOnBoard>();
+	public List<CardOnBoard> m_PokerCards = new List<CardOnBoard>();
+
+	static readonly string[] sm_SuitWords = { "Clubs", "Spades", "Hearts", "Diamonds" };
+	static readonly string[] sm_ValueWords = { "7", "8", "9", "10", "11", "12", "King", "Ace" };
+	static readonly int[] sm_ChipValues = { 1, 5, 10, 25, 50, 100, 500, 1000 };
+
+	public Table3D()
+	{
+		m_Camera = make<Camera>("Main Camera");
+		m_Camera.tag = "MainCamera";
+		m_Camera.transform.position = new Vector3(0, 10, 1);
+		m_Camera.transform.eulerAngles = new Vector3(90, 0, 0);
+
+		GameObject controllerObj = make("GameController3D", null, Vector3.zero, typeof(GameController3D), typeof(Purchaser));
+		GameController3D gc = m_Controller = controllerObj.GetComponent<GameController3D>();
+
+		buildBoard(gc);
+		buildChips(gc);
+		buildDealer(gc);
+		buildHud(gc);
+		buildEffects(gc);
+		buildAudio(gc);
+	}
+
+	static Vector3 cardPosition(int suit, int value)
+	{
+		return new Vector3(-2.1f + value * 0.6f, 0, 2.4f - suit * 0.8f);
+	}
+
+	void buildBoard(GameController3D gc)
+	{
+		gc.m_PokerTable = make("PokerTable", null, new Vector3(0, -0.05f, 1), typeof(Renderer));
+		gc.m_PokerTable.transform.localScale = new Vector3(6.4f, 0.1f, 5f);
+		gc.m_OldStyleTable = make("OldStyleTable", null, new Vector3(0, -0.05f, 1), typeof(Renderer));
+		gc.m_OldStyleTable.transform.localScale = new Vector3(6.4f, 0.1f, 5f);
+		gc.m_OldStyleObjects.Add(make("OldStyleDecoration", null, Vector3.zero));
+		gc.m_TargetPositionsCards.Add(make("TargetPositionCard", null, Vector3.zero, typeof(Renderer)).GetComponent<Renderer>());
+
+		CardOnBoard[,] cards = new CardOnBoard[4, 8];
+		for (int suit = 0; suit < 4; suit++)
+		{
+			for (int value = 0; value < 8; value++)
+			{
+				CardInner card = parseCards("CSHD"[suit] + new[] { "7", "8", "9", "10", "11", "12", "K", "A" }[value])[0];
+				CardOnBoard poker = boardCard(cardName(card.cardColor, card.cardValue) + " poker", card, cardPosition(suit, value));
+				CardOnBoard old = boardCard(cardName(card.cardColor, card.cardValue), card, cardPosition(suit, value));
+				old.m_PokerVariant = poker;
+				cards[suit, value] = old;
+				m_OldStyleCards.Add(old);
+				m_PokerCards.Add(poker);
+				gc.m_CardsOnBoard.Add(old);
+				gc.m_OldStyleCards.Add(old.gameObject);
+				gc.m_PokerCards.Add(poker.gameObject);
+			}
+		}
+
+		// one anchor per card, per two cards side by side, per two above each other, per square of four
+		for (int suit = 0; suit < 4; suit++)
+		{
+			for (int value = 0; value < 8; value++)
+			{
+				anchor(gc, cards[suit, value]);
+				if (value < 7)
+				{
+					anchor(gc, cards[suit, value], cards[suit, value + 1]);
+				}
+				if (suit < 3)
+				{
+					anchor(gc, cards[suit, value], cards[suit + 1, value]);
+				}
+				if (suit < 3 && value < 7)
+				{
+					anchor(gc, cards[suit, value], cards[suit, value + 1], cards[suit + 1, value], cards[suit + 1, value + 1]);
+				}
+			}
+		}
+
+		gc.m_CardsPanelTopLeftAnchor = make("CardsPanelTopLeft", null, new Vector3(-2.4f, 0, 2.8f)).transform;
+		gc.m_CardsPanelTopRightAnchor = make("CardsPanelTopRight", null, new Vector3(2.4f, 0, 2.8f)).transform;
+		gc.m_CardsPanelBottomLeftAnchor = make("CardsPanelBottomLeft", null, new Vector3(-2.4f, 0, -0.4f)).transform;
+		gc.m_CardsPanelBottomRightAnchor = make("CardsPanelBottomRight", null, new Vector3(2.4f, 0, -0.4f)).transform;
+	}
+
+	static CardOnBoard boardCard(string name, CardInner card, Vector3 position)
+	{
+		CardOnBoard cob = make(name, null, position, typeof(CardOnBoard)).GetComponent<CardOnBoard>();
+		cob.m_CardColor = card.cardColor;
+		cob.m_CardValue = card.cardValue;
+		cob.m_SparksEffect = make(name + " sparks", cob.transform, position);
+		cob.m_SparksEffect.SetActive(false);
+		return cob;
+	}
+
+	static void anchor(GameController3D gc, params CardOnBoard[] cards)
+	{
+		CatchAnchor anchor = make<CatchAnchor>("Anchor " + String.Join("+", cards.Select(c => c.name)));
+		anchor.m_Is3DScene = true;
+		anchor.m_ObjectsToCenter = cards.Select(c => c.gameObject).ToList();
+		gc.m_JettonAnchors.Add(anchor.gameObject);
+	}
+
+	void buildChips(GameController3D gc)
+	{
+		for (int i = 0; i < 8; i++)
+		{
+			Jetton3D chip = make("Jetton" + sm_ChipValues[i], null, Vector3.zero, typeof(Jetton3D), typeof(Renderer), typeof(Rigidbody), typeof(BoxCollider)).GetComponent<Jetton3D>();
+			chip.m_Value = sm_ChipValues[i];
+			chip.tag = "Jetton";
+			set(gc, "m_Jetton" + sm_ChipValues[i], prefab(chip));
+			GameObject visualiser = make("PositionJetton" + sm_ChipValues[i], null, Vector3.zero);
+			visualiser.SetActive(false);
+			set(gc, "m_PositionJetton" + sm_ChipValues[i], visualiser);
+			gc.m_JettonBottomAnchors.Add(make("BottomAnchor" + i, null, new Vector3(-2.1f + i * 0.6f, 0, -1f)));
+		}
+		gc.m_BottomBarJettonsZRef = make("BottomBarJettonsZRef", null, new Vector3(0, 0, -1f));
+		foreach (string name in new[] { "m_CardHighlight1x", "m_CardHighlight2xHorizontal", "m_CardHighlight2xVertical", "m_CardHighlight4x" })
+		{
+			set(gc, name, prefab(make(name.Substring(2), null, Vector3.zero, typeof(Renderer))));
+		}
+	}
+
+	void buildDealer(GameController3D gc)
+	{
+		m_Dealer = gc.m_Dealer = make("Dealer", null, new Vector3(3.5f, 0, 3), typeof(Dealer), typeof(CardDeck)).GetComponent<Dealer>();
+		CardDeck deck = m_Dealer.GetComponent<CardDeck>();
+		set(m_Dealer, "m_CardDeck", deck);
+		for (int suit = 0; suit < 4; suit++)
+		{
+			for (int value = 0; value < 8; value++)
+			{
+				deck.m_CardTextures.Add(texture("Old" + sm_SuitWords[suit] + sm_ValueWords[value]));
+				deck.m_PokerCardTextures.Add(texture("Poker" + sm_SuitWords[suit] + sm_ValueWords[value]));
+			}
+		}
+		GameObject card = make("Card", null, Vector3.zero, typeof(Card3D), typeof(Renderer), typeof(BoxCollider));
+		card.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.8f, 0.004f);
+		deck.m_CardPrefabs.Add(prefab(card));
+
+		// the deck lies face down beside the board, the drawn cards face up on it
+		foreach (string name in new[] { "m_InitialSlot", "m_PickupCardSlot", "m_StackCardSlot", "m_RightHandCardSlot", "m_LeftHandCardSlot", "m_TopHandCardSlot", "m_BottomHandCardSlot", "m_RoundStartingSlot" })
+		{
+			set(m_Dealer, name, slot(name.Substring(2), new Vector3(3.5f, 0, 3), false));
+		}
+		foreach (string name in new[] { "m_DiscardStackCardSlot", "m_DiscardHoverStackCardSlot", "m_CurrentCardSlot", "m_Prior0CardSlot", "m_Prior1CardSlot", "m_Prior2CardSlot", "m_Prior3CardSlot", "m_Prior4CardSlot" })
+		{
+			set(m_Dealer, name, slot(name.Substring(2), new Vector3(-3.5f, 0, 3), true));
+		}
+		gc.m_TargetSlot = slot("TargetSlot", new Vector3(0, 1.2f, 1), true);
+		set(m_Dealer, "m_RoundTargetSlot", gc.m_TargetSlot);
+		gc.m_CorrectCardSlot = slot("CorrectCardSlot", new Vector3(0, 0.5f, 1), true);
+		for (int i = 0; i < 3; i++)
+		{
+			gc.m_FinalSlotsBelow.Add(slot("FinalSlot" + i, new Vector3(i - 1, 0.3f, -0.2f), true));
+		}
+		for (int i = 0; i < 7; i++)
+		{
+			gc.m_JackpotCardsPosition.Add(slot("JackpotCardsPosition" + i, new Vector3(-3.1f, 0, 2.6f - i * 0.5f), true));
+		}
+	}
+
+	static CardSlot slot(string name, Vector3 position, bool faceUp)
+	{
+		CardSlot slot = make(name, null, position, typeof(CardSlot)).GetComponent<CardSlot>();
+		slot.transform.eulerAngles = faceUp ? new Vector3(90, 0, 0) : new Vector3(-90, 180, 0);
+		set(slot, "m_InverseStack", faceUp);
+		return slot;
+	}
+
+	void buildHud(GameController3D gc)
+	{
+		Transform canvas = make<RectTransform>("Canvas");
+		gc.m_CloseRoundBtn = addButton("closeRound", canvas, gc.closeRoundBtnPressed);
+		gc.m_CloseRoundFill = make<Image>("CloseRoundFill", canvas);
+		gc.m_GetChipsBtn = addButton("getChips", canvas, () => gc.getChipsBtnPressed(false));
+		gc.m_GetCoinsFill = make<Image>("GetCoinsFill", canvas);
+		gc.m_FlipVisualBtn = addButton("flipVisual", canvas, gc.switchLayoutType);
+		addButton("clearJettons", canvas, gc.clearJettonsBtnPressed);
+		addButton("archiveJettons", canvas, gc.archiveJettons);
+		gc.m_LevelTitleLbl = label("LevelTitle", canvas, "LEVEL");
+		gc.m_LevelValueLbl = label("LevelValue", canvas, "1");
+		gc.m_LevelFill = make<Image>("LevelFill", canvas);
+		gc.m_WinTitleLbl = label("WinTitle", canvas, "WIN");
+		gc.m_WinValueLbl = label("WinValue", canvas, "0 $");
+		gc.m_BalanceTitleLbl = label("BalanceTitle", canvas, "BALANCE");
+		gc.m_BalanceValueLbl = label("BalanceValue", canvas, "0 $");
+		gc.m_WalletTitleLbl = label("WalletTitle", canvas, "WALLET");
+		gc.m_WalletValueLbl = label("WalletValue", canvas, "0$");
+
+		gc.m_ShufflingForeground = make<Image>("ShufflingForeground", canvas);
+		gc.m_ShufflingForeground.gameObject.SetActive(false);
+		gc.m_FinalCardSelectionBackground = make<CanvasGroup>("FinalCardSelectionBackground", canvas);
+		gc.m_FinalCardSelectionBackground.gameObject.SetActive(false);
+
+		gc.m_IAPErrorPanel = make<RectTransform>("IAPErrorPanel", canvas);
+		gc.m_IAPErrorLbl = label("IAPErrorLabel", gc.m_IAPErrorPanel);
+		addButton("errorClose", gc.m_IAPErrorPanel, gc.closeIAPErrorPanel);
+
+		VisualLayerMenu menu = gc.m_UILayer = make<VisualLayerMenu>("VisualLayerMenu", canvas);
+		menu.m_CloseBtn = addButton("menuClose", menu.transform, menu.closeBtnPressed);
+		menu.m_InfoBtn = addButton("info", menu.transform, menu.infoBtnPressed);
+		menu.m_AudioBtn = addButton("audio", menu.transform, menu.audioBtnPressed);
+		menu.m_OldStyleBtn = addButton("oldStyle", menu.transform, menu.retroStyleBtnPressed);
+		menu.m_PokerStyleBtn = addButton("pokerStyle", menu.transform, menu.modernStyleBtnPressed);
+		menu.m_OldStyleLbl = label("OldStyleLabel", menu.transform, "Old style");
+		menu.m_PokerStyleLbl = label("PokerStyleLabel", menu.transform, "Poker style");
+		menu.m_SelectInfoLbl = label("SelectInfoLabel", menu.transform, "Pick the cards' style");
+		menu.m_TutorialAboveLbl = label("TutorialAboveLabel", menu.transform, "Put chips on the cards");
+		menu.m_TutorialBelowLbl = label("TutorialBelowLabel", menu.transform, "A drawn card under a chip wins");
+
+		BuyJettonsPanel panel = make<BuyJettonsPanel>("GetChipsPanel", canvas);
+		gc.m_GetChipsPanel = panel.gameObject.AddComponent<RectTransform>();
+		addButton("back", panel.transform, panel.backBtnPressed);
+		addButton("shuffle", panel.transform, panel.shuffleBtnPressed);
+		addButton("restorePurchases", panel.transform, () => gc.purchaser.restorePurchases());
+		int[,] offers = { { 10, 10 }, { 20, 24 }, { 40, 60 }, { 50, 80 }, { 100, 200 }, { 200, 300 } };
+		for (int i = 0; i < 6; i++)
+		{
+			JettonsOffer offer = offerButton("offer" + (i + 1), panel.transform, offers[i, 0], offers[i, 1]);
+			offer.m_OfferNumber = i + 1;
+			m_Buttons[offer.name].onClick.AddListener(offer.offerBtnPressed);
+		}
+		JettonsOffer ads = offerButton("adsOffer", panel.transform, 10, 0);
+		ads.m_AdsBtn = true;
+		m_Buttons["adsOffer"].onClick.AddListener(ads.adsOfferBtnPressed);
+		panel.gameObject.SetActive(false);
+
+		IncomingCard incoming = gc.m_IncomingCard = make<Image>("IncomingCard", canvas).gameObject.AddComponent<IncomingCard>();
+		incoming.m_CardBellowImg = make<Image>("CardBellow", incoming.transform);
+		incoming.m_WinPanel = make<RectTransform>("WinPanel", incoming.transform);
+		incoming.m_WinValue = label("WinValue", incoming.m_WinPanel);
+	}
+
+	JettonsOffer offerButton(string name, Transform parent, int value, int freeValue)
+	{
+		JettonsOffer offer = addButton(name, parent, () => { }).gameObject.AddComponent<JettonsOffer>();
+		offer.m_JettonsOfferValue = value;
+		offer.m_JettonsFreeOfferValue = freeValue;
+		offer.m_OfferPriceTitle = label(name + "Price", offer.transform, value + "$");
+		return offer;
+	}
+
+	void buildEffects(GameController3D gc)
+	{
+		gc.m_WinBackground = make<SpriteRenderer>("WinBackground");
+		gc.m_WinTextBackground = make<SpriteRenderer>("WinTextBackground");
+		gc.m_WinValueText = make("WinValueText", null, new Vector3(0, 2, 1), typeof(TextMesh), typeof(Renderer)).GetComponent<TextMesh>();
+		gc.m_WinCardEffect = make("WinCardEffect", null, Vector3.zero);
+		foreach (GameObject effect in new[] { gc.m_WinBackground.gameObject, gc.m_WinTextBackground.gameObject, gc.m_WinValueText.gameObject, gc.m_WinCardEffect })
+		{
+			effect.SetActive(false);
+		}
+		foreach (string name in new[] { "m_GoldWinBackground", "m_GreenWinBackground", "m_BlueWinBackground", "m_GoldTextBackground", "m_GreenTextBackground", "m_BlueTextBackground" })
+		{
+			set(gc, name, sprite(name.Substring(2)));
+		}
+
+		gc.m_Rake = make<Rake>("Rake");
+		gc.m_Rake.transform.position = new Vector3(0, 1.7f, 11);
+		gc.m_Rake.m_Colliders.Add(make<BoxCollider>("RakeCollider", gc.m_Rake.transform));
+	}
+
+	void buildAudio(GameController3D gc)
+	{
+		foreach (string name in new[] { "m_UIAudio", "m_TimeCountingAudio", "m_IncomingCardsAudio", "m_BackgroundAudio" })
+		{
+			set(gc, name, make<AudioSource>(name.Substring(2)));
+		}
+		foreach (string name in new[] { "m_GetCoinsClip", "m_CloseRoundClip", "m_JettonsBuyingClip", "m_IncomingCard1to2Clip", "m_IncomingCard3to4Clip", "m_IncomingCard5to6Clip", "m_IncomingCard7Clip", "m_LoseClip", "m_Win1of1Clip", "m_Win1of2Clip", "m_Win1of4Clip", "m_AmbientSoundA", "m_AmbientSoundB", "m_AmbientSoundC" })
+		{
+			set(gc, name, clip(name.Substring(2)));
+		}
+
+		Voice voice = gc.m_Voice = make("Voice", null, Vector3.zero, typeof(AudioSource), typeof(Voice)).GetComponent<Voice>();
+		foreach (List<AudioClip> clips in new[] { voice.m_QuaterPriceClip, voice.m_HalfPriceClip, voice.m_OnePriceClip, voice.m_WellDoneClips, voice.m_BonusCardClips, voice.m_LuckyCombinationClips, voice.m_HighBetClips, voice.m_BigHitClips, voice.m_LostClips })
+		{
+			clips.Add(clip("Voice"));
+		}
+		voice.m_LostAgainClip = clip("LostAgain");
+		voice.m_MiddleBetClip = clip("MiddleBet");
+		voice.m_LowBetClip = clip("LowBet");
+	}
+
+	// input
+
+	Jetton3D barChip(int value)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Jetton3D>().Where(j => j.jettonIsDown && j.interactable && j.value == value).OrderByDescending(j => j.transform.position.y).FirstOrDefault();
+	}
+
+	protected override IEnumerable drag(int value, List<CardInner> from, string place, List<CardInner> to)
+	{
+		Jetton3D chip = from == null ? barChip(value) : findAnchor(m_Controller.m_JettonAnchors, from).jettonsOnAnchor.LastOrDefault(j => j && j.value == value);
+		if (chip == null)
+		{
+			throw new ArgumentException("no " + value + " chip to take " + (from == null ? "in the bar" : "on those cards"));
+		}
+		Vector3 target = to != null ? findAnchor(m_Controller.m_JettonAnchors, to).transform.position : (place == "bar" ? new Vector3(0, 0, -1f) : new Vector3(2.6f, 0, 1.2f));
+		Vector3 start = chip.transform.position;
+		EngineHost.SetMousePosition(m_Camera.WorldToScreenPoint(start));
+		EngineHost.Send(chip.gameObject, "OnMouseDown");
+		yield return null;
+		foreach (object step in movePointer(start, target, p => m_Camera.WorldToScreenPoint(new Vector3(p.x, chip.transform.position.y, p.z)), () => EngineHost.Send(chip.gameObject, "OnMouseDrag")))
+		{
+			yield return step;
+		}
+		EngineHost.Send(chip.gameObject, "OnMouseUp");
+	}
+
+	protected override IEnumerable dclick(int value)
+	{
+		Jetton3D chip = barChip(value);
+		if (chip == null)
+		{
+			throw new ArgumentException("no " + value + " chip in the bar");
+		}
+		for (int i = 0; i < 2; i++)
+		{
+			EngineHost.SetMousePosition(m_Camera.WorldToScreenPoint(chip.transform.position));
+			EngineHost.Send(chip.gameObject, "OnMouseDown");
+			yield return null;
+			EngineHost.Send(chip.gameObject, "OnMouseUp");
+			yield return null;
+		}
+	}
+
+	protected override IEnumerable pick(CardInner card)
+	{
+		Card3D picked = m_Controller.m_FinalSlotsBelow.SelectMany(s => s.cardList).FirstOrDefault(c => c.cardColor == card.cardColor && c.cardValue == card.cardValue);
+		if (picked == null)
+		{
+			throw new ArgumentException("no bonus card " + cardName(card.cardColor, card.cardValue) + " laid out");
+		}
+		EngineHost.Send(picked.gameObject, "OnMouseDown");
+		yield break;
+	}
+
+	public List<int> barChips()
+	{
+		return UnityEngine.Object.FindObjectsOfType<Jetton3D>().Where(j => j.jettonIsDown).Select(j => j.value).OrderBy(v => v).ToList();
+	}
+
+	public List<string> boardChips()
+	{
+		List<string> chips = new List<string>();
+		foreach (GameObject anchorObj in m_Controller.m_JettonAnchors)
+		{
+			CatchAnchor anchor = anchorObj.GetComponent<CatchAnchor>();
+			foreach (Jetton3D chip in anchor.jettonsOnAnchor.Where(j => j))
+			{
+				chips.Add(chip.value + " on " + String.Join("+", anchorCardNames(anchor)));
+			}
+		}
+		return chips;
+	}
+
+	protected override void show()
+	{
+		GameController3D gc = m_Controller;
+		Console.WriteLine("level " + gc.m_LevelValueLbl.text + " (fill " + gc.m_LevelFill.fillAmount.ToString("0.00") + ") | win " + gc.m_WinValueLbl.text + " | balance " + gc.m_BalanceValueLbl.text + " | wallet " + gc.m_WalletValueLbl.text);
+		Console.WriteLine("round fill " + gc.m_CloseRoundFill.fillAmount.ToString("0.00"));
+		List<string> open = new List<string>();
+		if (gc.m_UILayer.gameObject.activeSelf)
+		{
+			open.Add("style menu (" + String.Join(", ", m_Buttons.Where(b => b.Value.transform.parent == gc.m_UILayer.transform && b.Value.gameObject.activeSelf).Select(b => b.Key)) + (gc.m_UILayer.m_TutorialAboveLbl.gameObject.activeSelf ? ", tutorial shown" : "") + ")");
+		}
+		if (gc.m_GetChipsPanel.gameObject.activeSelf)
+		{
+			open.Add("buy chips");
+		}
+		if (gc.m_IAPErrorPanel.gameObject.activeSelf)
+		{
+			open.Add("purchase error \"" + gc.m_IAPErrorLbl.text + "\"");
+		}
+		if (gc.m_FinalCardSelectionBackground.gameObject.activeSelf)
+		{
+			open.Add("bonus card choice");
+		}
+		if (gc.m_WinValueText.gameObject.activeSelf)
+		{
+			open.Add("win \"" + gc.m_WinValueText.text + "\"");
+		}
+		Console.WriteLine("open: " + (open.Count > 0 ? String.Join("; ", open) : "none") + (gc.gameProgressPaused ? " (paused)" : ""));
+		Console.WriteLine("bar: " + String.Join(", ", barChips().GroupBy(v => v).Select(g => g.Key + " x" + g.Count())));
+		Console.WriteLine("board: " + String.Join("; ", boardChips()));
+		CardInner last = (CardInner)get(gc, "m_CardOnTop");
+		Console.WriteLine("last card: " + (last != null ? cardName(last.cardColor, last.cardValue) : "none"));
+	}
+}
