@@ -391,7 +391,7 @@ public class Table3D : Table
 		}
 		if (gc.m_FinalCardSelectionBackground.gameObject.activeSelf)
 		{
-			open.Add("bonus card choice");
+			open.Add("bonus card choice (" + String.Join(", ", gc.m_FinalSlotsBelow.SelectMany(s => s.cardList).Select(c => cardName(c.cardColor, c.cardValue))) + ")");
 		}
 		if (gc.m_WinValueText.gameObject.activeSelf)
 		{
