@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -27,6 +28,7 @@ public class Table3DFixture : IDisposable
 	protected void newTable()
 	{
 		EngineHost.Reset();
+		typeof(Purchaser).GetField("sm_StoreController", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		UnityEngine.Random.InitState(7);
 		m_Table = new Table3D();
 		EngineHost.Step();
