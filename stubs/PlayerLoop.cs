@@ -366,7 +366,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false) || (engineType && t.Assembly == typeof(Object).Assembly);
-					if (serialized && !f.IsNotSerialized)
+					if (serialized && !f.IsDefined(typeof(NonSerializedAttribute), false))
 					{
 						f.SetValue(to, copyValue(f.GetValue(from), map));
 					}

@@ -18,9 +18,6 @@ public class Table3D : Table
 	public List<CardOnBoard> m_OldStyleCards = new List<CardOnBoard>();
 	public List<CardOnBoard> m_PokerCards = new List<CardOnBoard>();
 
-	static readonly string[] sm_SuitWords = { "Clubs", "Spades", "Hearts", "Diamonds" };
-	static readonly string[] sm_ValueWords = { "7", "8", "9", "10", "11", "12", "King", "Ace" };
-	static readonly int[] sm_ChipValues = { 1, 5, 10, 25, 50, 100, 500, 1000 };
 
 	public Table3D()
 	{
@@ -59,7 +56,7 @@ public class Table3D : Table
 		{
 			for (int value = 0; value < 8; value++)
 			{
-				CardInner card = parseCards("CSHD"[suit] + new[] { "7", "8", "9", "10", "11", "12", "K", "A" }[value])[0];
+				CardInner card = new CardInner(sm_Colors[suit], (ECardValue)value);
 				CardOnBoard poker = boardCard(cardName(card.cardColor, card.cardValue) + " poker", card, cardPosition(suit, value));
 				CardOnBoard old = boardCard(cardName(card.cardColor, card.cardValue), card, cardPosition(suit, value));
 				old.m_PokerVariant = poker;
@@ -72,49 +69,12 @@ public class Table3D : Table
 			}
 		}
 
-		// one anchor per card, per two cards side by side, per two above each other, per square of four
-		for (int suit = 0; suit < 4; suit++)
-		{
-			for (int value = 0; value < 8; value++)
-			{
-				anchor(gc, cards[suit, value]);
-				if (value < 7)
-				{
-					anchor(gc, cards[suit, value], cards[suit, value + 1]);
-				}
-				if (suit < 3)
-				{
-					anchor(gc, cards[suit, value], cards[suit + 1, value]);
-				}
-				if (suit < 3 && value < 7)
-				{
-					anchor(gc, cards[suit, value], cards[suit, value + 1], cards[suit + 1, value], cards[suit + 1, value + 1]);
-				}
-			}
-		}
+		addAnchors(cards, true, gc.m_JettonAnchors);
 
 		gc.m_CardsPanelTopLeftAnchor = make("CardsPanelTopLeft", null, new Vector3(-2.4f, 0, 2.8f)).transform;
 		gc.m_CardsPanelTopRightAnchor = make("CardsPanelTopRight", null, new Vector3(2.4f, 0, 2.8f)).transform;
 		gc.m_CardsPanelBottomLeftAnchor = make("CardsPanelBottomLeft", null, new Vector3(-2.4f, 0, -0.4f)).transform;
 		gc.m_CardsPanelBottomRightAnchor = make("CardsPanelBottomRight", null, new Vector3(2.4f, 0, -0.4f)).transform;
-	}
-
-	static CardOnBoard boardCard(string name, CardInner card, Vector3 position)
-	{
-		CardOnBoard cob = make(name, null, position, typeof(CardOnBoard)).GetComponent<CardOnBoard>();
-		cob.m_CardColor = card.cardColor;
-		cob.m_CardValue = card.cardValue;
-		cob.m_SparksEffect = make(name + " sparks", cob.transform, position);
-		cob.m_SparksEffect.SetActive(false);
-		return cob;
-	}
-
-	static void anchor(GameController3D gc, params CardOnBoard[] cards)
-	{
-		CatchAnchor anchor = make<CatchAnchor>("Anchor " + String.Join("+", cards.Select(c => c.name)));
-		anchor.m_Is3DScene = true;
-		anchor.m_ObjectsToCenter = cards.Select(c => c.gameObject).ToList();
-		gc.m_JettonAnchors.Add(anchor.gameObject);
 	}
 
 	void buildChips(GameController3D gc)
@@ -139,32 +99,8 @@ public class Table3D : Table
 
 	void buildDealer(GameController3D gc)
 	{
-		m_Dealer = gc.m_Dealer = make("Dealer", null, new Vector3(3.5f, 0, 3), typeof(Dealer), typeof(CardDeck)).GetComponent<Dealer>();
-		CardDeck deck = m_Dealer.GetComponent<CardDeck>();
-		set(m_Dealer, "m_CardDeck", deck);
-		for (int suit = 0; suit < 4; suit++)
-		{
-			for (int value = 0; value < 8; value++)
-			{
-				deck.m_CardTextures.Add(texture("Old" + sm_SuitWords[suit] + sm_ValueWords[value]));
-				deck.m_PokerCardTextures.Add(texture("Poker" + sm_SuitWords[suit] + sm_ValueWords[value]));
-			}
-		}
-		GameObject card = make("Card", null, Vector3.zero, typeof(Card3D), typeof(Renderer), typeof(BoxCollider));
-		card.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.8f, 0.004f);
-		deck.m_CardPrefabs.Add(prefab(card));
-
-		// the deck lies face down beside the board, the drawn cards face up on it
-		foreach (string name in new[] { "m_InitialSlot", "m_PickupCardSlot", "m_StackCardSlot", "m_RightHandCardSlot", "m_LeftHandCardSlot", "m_TopHandCardSlot", "m_BottomHandCardSlot", "m_RoundStartingSlot" })
-		{
-			set(m_Dealer, name, slot(name.Substring(2), new Vector3(3.5f, 0, 3), false));
-		}
-		foreach (string name in new[] { "m_DiscardStackCardSlot", "m_DiscardHoverStackCardSlot", "m_CurrentCardSlot", "m_Prior0CardSlot", "m_Prior1CardSlot", "m_Prior2CardSlot", "m_Prior3CardSlot", "m_Prior4CardSlot" })
-		{
-			set(m_Dealer, name, slot(name.Substring(2), new Vector3(-3.5f, 0, 3), true));
-		}
 		gc.m_TargetSlot = slot("TargetSlot", new Vector3(0, 1.2f, 1), true);
-		set(m_Dealer, "m_RoundTargetSlot", gc.m_TargetSlot);
+		m_Dealer = gc.m_Dealer = dealer(new Vector3(3.5f, 0, 3), new Vector3(-3.5f, 0, 3), gc.m_TargetSlot);
 		gc.m_CorrectCardSlot = slot("CorrectCardSlot", new Vector3(0, 0.5f, 1), true);
 		for (int i = 0; i < 3; i++)
 		{
@@ -176,33 +112,13 @@ public class Table3D : Table
 		}
 	}
 
-	static CardSlot slot(string name, Vector3 position, bool faceUp)
-	{
-		CardSlot slot = make(name, null, position, typeof(CardSlot)).GetComponent<CardSlot>();
-		slot.transform.eulerAngles = faceUp ? new Vector3(90, 0, 0) : new Vector3(-90, 180, 0);
-		set(slot, "m_InverseStack", faceUp);
-		return slot;
-	}
-
 	void buildHud(GameController3D gc)
 	{
 		Transform canvas = make<RectTransform>("Canvas");
-		gc.m_CloseRoundBtn = addButton("closeRound", canvas, gc.closeRoundBtnPressed);
-		gc.m_CloseRoundFill = make<Image>("CloseRoundFill", canvas);
-		gc.m_GetChipsBtn = addButton("getChips", canvas, () => gc.getChipsBtnPressed(false));
-		gc.m_GetCoinsFill = make<Image>("GetCoinsFill", canvas);
+		hud(gc, canvas, gc.closeRoundBtnPressed, () => gc.getChipsBtnPressed(false));
 		gc.m_FlipVisualBtn = addButton("flipVisual", canvas, gc.switchLayoutType);
 		addButton("clearJettons", canvas, gc.clearJettonsBtnPressed);
 		addButton("archiveJettons", canvas, gc.archiveJettons);
-		gc.m_LevelTitleLbl = label("LevelTitle", canvas, "LEVEL");
-		gc.m_LevelValueLbl = label("LevelValue", canvas, "1");
-		gc.m_LevelFill = make<Image>("LevelFill", canvas);
-		gc.m_WinTitleLbl = label("WinTitle", canvas, "WIN");
-		gc.m_WinValueLbl = label("WinValue", canvas, "0 $");
-		gc.m_BalanceTitleLbl = label("BalanceTitle", canvas, "BALANCE");
-		gc.m_BalanceValueLbl = label("BalanceValue", canvas, "0 $");
-		gc.m_WalletTitleLbl = label("WalletTitle", canvas, "WALLET");
-		gc.m_WalletValueLbl = label("WalletValue", canvas, "0$");
 
 		gc.m_ShufflingForeground = make<Image>("ShufflingForeground", canvas);
 		gc.m_ShufflingForeground.gameObject.SetActive(false);
@@ -225,36 +141,14 @@ public class Table3D : Table
 		menu.m_TutorialAboveLbl = label("TutorialAboveLabel", menu.transform, "Put chips on the cards");
 		menu.m_TutorialBelowLbl = label("TutorialBelowLabel", menu.transform, "A drawn card under a chip wins");
 
-		BuyJettonsPanel panel = make<BuyJettonsPanel>("GetChipsPanel", canvas);
-		gc.m_GetChipsPanel = panel.gameObject.AddComponent<RectTransform>();
-		addButton("back", panel.transform, panel.backBtnPressed);
-		addButton("shuffle", panel.transform, panel.shuffleBtnPressed);
+		BuyJettonsPanel panel = buyPanel(canvas);
+		gc.m_GetChipsPanel = panel.GetComponent<RectTransform>();
 		addButton("restorePurchases", panel.transform, () => gc.purchaser.restorePurchases());
-		int[,] offers = { { 10, 10 }, { 20, 24 }, { 40, 60 }, { 50, 80 }, { 100, 200 }, { 200, 300 } };
-		for (int i = 0; i < 6; i++)
-		{
-			JettonsOffer offer = offerButton("offer" + (i + 1), panel.transform, offers[i, 0], offers[i, 1]);
-			offer.m_OfferNumber = i + 1;
-			m_Buttons[offer.name].onClick.AddListener(offer.offerBtnPressed);
-		}
 		JettonsOffer ads = offerButton("adsOffer", panel.transform, 10, 0);
 		ads.m_AdsBtn = true;
 		m_Buttons["adsOffer"].onClick.AddListener(ads.adsOfferBtnPressed);
-		panel.gameObject.SetActive(false);
 
-		IncomingCard incoming = gc.m_IncomingCard = make<Image>("IncomingCard", canvas).gameObject.AddComponent<IncomingCard>();
-		incoming.m_CardBellowImg = make<Image>("CardBellow", incoming.transform);
-		incoming.m_WinPanel = make<RectTransform>("WinPanel", incoming.transform);
-		incoming.m_WinValue = label("WinValue", incoming.m_WinPanel);
-	}
-
-	JettonsOffer offerButton(string name, Transform parent, int value, int freeValue)
-	{
-		JettonsOffer offer = addButton(name, parent, () => { }).gameObject.AddComponent<JettonsOffer>();
-		offer.m_JettonsOfferValue = value;
-		offer.m_JettonsFreeOfferValue = freeValue;
-		offer.m_OfferPriceTitle = label(name + "Price", offer.transform, value + "$");
-		return offer;
+		gc.m_IncomingCard = incomingCard(canvas, new Vector3(3.5f, 1, 1));
 	}
 
 	void buildEffects(GameController3D gc)
@@ -279,14 +173,7 @@ public class Table3D : Table
 
 	void buildAudio(GameController3D gc)
 	{
-		foreach (string name in new[] { "m_UIAudio", "m_TimeCountingAudio", "m_IncomingCardsAudio", "m_BackgroundAudio" })
-		{
-			set(gc, name, make<AudioSource>(name.Substring(2)));
-		}
-		foreach (string name in new[] { "m_GetCoinsClip", "m_CloseRoundClip", "m_JettonsBuyingClip", "m_IncomingCard1to2Clip", "m_IncomingCard3to4Clip", "m_IncomingCard5to6Clip", "m_IncomingCard7Clip", "m_LoseClip", "m_Win1of1Clip", "m_Win1of2Clip", "m_Win1of4Clip", "m_AmbientSoundA", "m_AmbientSoundB", "m_AmbientSoundC" })
-		{
-			set(gc, name, clip(name.Substring(2)));
-		}
+		audio(gc, "m_BackgroundAudio", "m_AmbientSoundA", "m_AmbientSoundB", "m_AmbientSoundC");
 
 		Voice voice = gc.m_Voice = make("Voice", null, Vector3.zero, typeof(AudioSource), typeof(Voice)).GetComponent<Voice>();
 		foreach (List<AudioClip> clips in new[] { voice.m_QuaterPriceClip, voice.m_HalfPriceClip, voice.m_OnePriceClip, voice.m_WellDoneClips, voice.m_BonusCardClips, voice.m_LuckyCombinationClips, voice.m_HighBetClips, voice.m_BigHitClips, voice.m_LostClips })
