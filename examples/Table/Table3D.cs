@@ -17,6 +17,7 @@ public class Table3D : Table
 	public Dealer m_Dealer;
 	public List<CardOnBoard> m_OldStyleCards = new List<CardOnBoard>();
 	public List<CardOnBoard> m_PokerCards = new List<CardOnBoard>();
+	public UILayerAdjuster m_HudAdjuster;
 
 
 	public Table3D()
@@ -35,6 +36,10 @@ public class Table3D : Table
 		buildHud(gc);
 		buildEffects(gc);
 		buildAudio(gc);
+
+		CameraAdjuster cameraAdjuster = m_Camera.gameObject.AddComponent<CameraAdjuster>();
+		cameraAdjuster.m_Camera = m_Camera;
+		cameraAdjuster.m_TableRenderer = gc.m_PokerTable.GetComponent<Renderer>();
 	}
 
 	static Vector3 cardPosition(int suit, int value)
@@ -117,6 +122,11 @@ public class Table3D : Table
 		Transform canvas = make<RectTransform>("Canvas");
 		hud(gc, canvas, gc.closeRoundBtnPressed, () => gc.getChipsBtnPressed(false));
 		gc.m_FlipVisualBtn = addButton("flipVisual", canvas, gc.switchLayoutType);
+		m_HudAdjuster = canvas.gameObject.AddComponent<UILayerAdjuster>();
+		m_HudAdjuster.m_BalanceNotes = make<RectTransform>("BalanceNotes", canvas);
+		m_HudAdjuster.m_LevelProgress = make<RectTransform>("LevelProgress", canvas);
+		m_HudAdjuster.m_CloseRoundBtn = gc.m_CloseRoundBtn.GetComponent<RectTransform>();
+		m_HudAdjuster.m_GetChipsBtn = gc.m_GetChipsBtn.GetComponent<RectTransform>();
 		addButton("clearJettons", canvas, gc.clearJettonsBtnPressed);
 		addButton("archiveJettons", canvas, gc.archiveJettons);
 
@@ -155,7 +165,9 @@ public class Table3D : Table
 	{
 		gc.m_WinBackground = make<SpriteRenderer>("WinBackground");
 		gc.m_WinTextBackground = make<SpriteRenderer>("WinTextBackground");
-		gc.m_WinValueText = make("WinValueText", null, new Vector3(0, 2, 1), typeof(TextMesh), typeof(Renderer)).GetComponent<TextMesh>();
+		gc.m_WinValueText = make("WinValueText", null, new Vector3(0, 2, 1), typeof(TextMesh), typeof(Renderer), typeof(MeshRendererLayer)).GetComponent<TextMesh>();
+		gc.m_WinValueText.GetComponent<MeshRendererLayer>().m_SortingLayer = "Foreground";
+		gc.m_WinValueText.GetComponent<MeshRendererLayer>().m_SortingOrderInLayer = 10;
 		gc.m_WinCardEffect = make("WinCardEffect", null, Vector3.zero);
 		foreach (GameObject effect in new[] { gc.m_WinBackground.gameObject, gc.m_WinTextBackground.gameObject, gc.m_WinValueText.gameObject, gc.m_WinCardEffect })
 		{
@@ -288,6 +300,7 @@ public class Table3D : Table
 		Console.WriteLine("bar: " + String.Join(", ", barChips().GroupBy(v => v).Select(g => g.Key + " x" + g.Count())));
 		Console.WriteLine("board: " + String.Join("; ", boardChips()));
 		CardInner last = (CardInner)get(gc, "m_CardOnTop");
-		Console.WriteLine("last card: " + (last != null ? cardName(last.cardColor, last.cardValue) : "none"));
+		Console.WriteLine("last card: " + (last != null ? cardName(last.cardColor, last.cardValue) : "none") + " | sparks on: " + String.Join(" ", m_OldStyleCards.Concat(m_PokerCards).Where(c => c.m_SparksEffect.activeSelf).Select(c => c.name)));
+		Console.WriteLine("camera field of view " + m_Camera.fieldOfView.ToString("0.0") + " | HUD " + String.Join(", ", new[] { m_HudAdjuster.m_BalanceNotes, m_HudAdjuster.m_LevelProgress, m_HudAdjuster.m_CloseRoundBtn, m_HudAdjuster.m_GetChipsBtn }.Select(r => r.name + " scale " + r.localScale + " at " + r.anchoredPosition)));
 	}
 }
