@@ -25,6 +25,10 @@ public class ChipsAndPanelsTests3D : Table3DFixture
 		EngineHost.Run(1.5f);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 5, 5, 5 }, m_Table.barChips());
 		Assert.Equal("20$", gc.m_WalletValueLbl.text);
+
+		m_Table.run("dclick 1");
+		EngineHost.Run(1.5f);
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 5, 5, 5 }, m_Table.barChips());
 	}
 
 	[Fact]
@@ -90,6 +94,9 @@ public class ChipsAndPanelsTests3D : Table3DFixture
 		m_Table.button("adsOffer").onClick.Invoke();
 		Assert.False(m_Table.button("offer1").interactable);
 		Assert.Equal("30$", gc.m_WalletValueLbl.text);
+		EngineHost.Step();
+		Assert.True(m_Table.button("adsOffer").interactable);
+		Assert.False(m_Table.button("offer1").interactable);
 		EngineHost.Run(0.3f);
 		Assert.True(m_Table.button("offer1").interactable);
 		EngineHost.Run(4f);
