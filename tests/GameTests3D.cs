@@ -35,6 +35,7 @@ public class GameTests3D : Table3DFixture
 			Thread.Sleep(20);
 		}
 		Assert.Equal("2", gc.m_LevelValueLbl.text);
+		Assert.Equal(32, m_Table.m_Dealer.roundStartingSlot.cardList.Count);
 		Assert.Empty(m_Table.boardChips());
 		Assert.Equal("25$", gc.m_WalletValueLbl.text);
 	}

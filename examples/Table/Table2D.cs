@@ -48,7 +48,7 @@ public class Table2D : Table
 		buildChips(gc, canvas);
 
 		gc.m_TargetSlot = slot("TargetSlot", new Vector3(0, 0.8f, -1), true);
-		gc.m_Dealer = dealer(new Vector3(6.5f, 3, -1), new Vector3(-6.5f, 3, -1), gc.m_TargetSlot);
+		gc.m_Dealer = dealer(new Vector3(6.5f, 3, -1), new Vector3(-6.5f, 3, -1), gc.m_TargetSlot, gc.m_JackpotCardsPosition);
 		gc.m_WinPanelFor3DCard = make<RectTransform>("WinPanelFor3DCard", canvas).gameObject.AddComponent<WinPanelFor3DCard>();
 		gc.m_WinPanelFor3DCard.m_WinValue = label("WinValue", gc.m_WinPanelFor3DCard.transform);
 		gc.m_WinPanelFor3DCard.gameObject.SetActive(false);

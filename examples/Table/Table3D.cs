@@ -105,7 +105,7 @@ public class Table3D : Table
 	void buildDealer(GameController3D gc)
 	{
 		gc.m_TargetSlot = slot("TargetSlot", new Vector3(0, 1.2f, 1), true);
-		m_Dealer = gc.m_Dealer = dealer(new Vector3(3.5f, 0, 3), new Vector3(-3.5f, 0, 3), gc.m_TargetSlot);
+		m_Dealer = gc.m_Dealer = dealer(new Vector3(3.5f, 0, 3), new Vector3(-3.5f, 0, 3), gc.m_TargetSlot, gc.m_JackpotCardsPosition);
 		gc.m_CorrectCardSlot = slot("CorrectCardSlot", new Vector3(0, 0.5f, 1), true);
 		for (int i = 0; i < 3; i++)
 		{
