@@ -38,8 +38,7 @@ public abstract class TableFixture : IDisposable
 
 	protected string lastCard()
 	{
-		CardInner card = (CardInner)Table.get(controller, "m_CardOnTop");
-		return card == null ? null : Table.cardName(card.cardColor, card.cardValue);
+		return Table.lastCard(controller);
 	}
 
 	protected static void runUntil(Func<bool> done, float maxSeconds)

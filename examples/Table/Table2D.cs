@@ -195,8 +195,7 @@ public class Table2D : Table
 		Console.WriteLine("open: " + (open.Count > 0 ? String.Join("; ", open) : "none") + (gc.gameProgressPaused ? " (paused)" : ""));
 		Console.WriteLine("bar: " + String.Join(", ", barChips().GroupBy(v => v).Select(g => g.Key + " x" + g.Count())) + " | lit bar anchors " + gc.m_JettonBottomAnchors.Count(a => a.isOn));
 		Console.WriteLine("board: " + String.Join("; ", boardChips()));
-		CardInner last = (CardInner)get(gc, "m_CardOnTop");
 		List<Card> around = (List<Card>)get(gc, "m_CardsAround");
-		Console.WriteLine("last card: " + (last != null ? cardName(last.cardColor, last.cardValue) : "none") + " | cards around the board: " + String.Join(" ", around.Select(c => cardName(c.cardColor, c.cardValue))));
+		Console.WriteLine("last card: " + lastCard(gc) + " | cards around the board: " + String.Join(" ", around.Select(c => cardName(c.cardColor, c.cardValue))));
 	}
 }

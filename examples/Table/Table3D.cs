@@ -299,8 +299,7 @@ public class Table3D : Table
 		Console.WriteLine("open: " + (open.Count > 0 ? String.Join("; ", open) : "none") + (gc.gameProgressPaused ? " (paused)" : ""));
 		Console.WriteLine("bar: " + String.Join(", ", barChips().GroupBy(v => v).Select(g => g.Key + " x" + g.Count())));
 		Console.WriteLine("board: " + String.Join("; ", boardChips()));
-		CardInner last = (CardInner)get(gc, "m_CardOnTop");
-		Console.WriteLine("last card: " + (last != null ? cardName(last.cardColor, last.cardValue) : "none") + " | sparks on: " + String.Join(" ", m_OldStyleCards.Concat(m_PokerCards).Where(c => c.m_SparksEffect.activeSelf).Select(c => c.name)));
+		Console.WriteLine("last card: " + lastCard(gc) + " | sparks on: " + String.Join(" ", m_OldStyleCards.Concat(m_PokerCards).Where(c => c.m_SparksEffect.activeSelf).Select(c => c.name)));
 		Console.WriteLine("camera field of view " + m_Camera.fieldOfView.ToString("0.0") + " | HUD " + String.Join(", ", new[] { m_HudAdjuster.m_BalanceNotes, m_HudAdjuster.m_LevelProgress, m_HudAdjuster.m_CloseRoundBtn, m_HudAdjuster.m_GetChipsBtn }.Select(r => r.name + " scale " + r.localScale + " at " + r.anchoredPosition)));
 	}
 }
