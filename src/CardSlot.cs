@@ -127,11 +127,10 @@ public class CardSlot : MonoBehaviour {
 	
 	void FixedUpdate () {
 		if ( m_CatchMyOpponent != null ) {
-			// Follows the referenced object on X and Y, but Z is set directly to the offset value
-			// instead of being added to that object's Z.
+			// Follows the referenced object on X and Y, and stays the offset in front of it on Z.
 			gameObject.transform.position = new Vector3(m_CatchMyOpponent.transform.position.x,
 			                                            m_CatchMyOpponent.transform.position.y,
-			                                            m_ZOffset);
+			                                            m_CatchMyOpponent.transform.position.z + m_ZOffset);
 		}
 	}
 }

@@ -336,9 +336,9 @@ public class Dealer : MonoBehaviour
 
     private void shuffleCards()
     {
-        // Random.Range with int arguments excludes the maximum, so with the defaults 1 and 4 this
-        // yields 1 to 3 phases, never 4. Equal min and max always gives exactly that count.
-        int shufflingCount = Random.Range(m_MinShufflingCount, m_MaxShufflingCount);
+        // Random.Range with int arguments excludes its maximum, so one is added to reach the
+        // configured maximum: the defaults 1 and 4 yield 1 to 4 phases.
+        int shufflingCount = Random.Range(m_MinShufflingCount, m_MaxShufflingCount + 1);
 
         m_ShufflingShedule.Clear();
         for (int i = 0; i < shufflingCount; i++)

@@ -658,9 +658,6 @@ public class GameController : MonoBehaviour
 			}
 			List<GameObject> highlightedCards = jetton.catchAnchor.cardsBelow;
 			
-			// This sums the covered cards over all placed chips, not only winning ones. It picks
-			// the result sound below, so 0 means no chip was placed at all.
-			countOfFoundCards += highlightedCards.Count;
 			bool jettonMato = false;
 			foreach (GameObject oneCard in highlightedCards )
 			{
@@ -672,6 +669,9 @@ public class GameController : MonoBehaviour
 			}
 			if (jettonMato)
 			{
+				// Sums the covered cards of the winning chips; it picks the result sound below, so
+				// 0 means no chip won.
+				countOfFoundCards += highlightedCards.Count;
 				// The stake is split evenly across the covered cards before the multiplier.
 				// Example: a 10 chip on 4 cards in round 3 pays 3 * (10 / 4) = 7.5.
 				float jettonWin = winFactor * ( ( float ) jetton.value / ( float ) highlightedCards.Count );

@@ -920,22 +920,22 @@ public class GameController3D : MonoBehaviour
 					}
 				}
 			}
-			if ( rightBetsCounter == 0 )
-			{
-				playAudio( ESoundType.LOSE );
-			}
-			else if ( rightBetsCounter == 1 )
-			{
-				playAudio( ESoundType.WIN_1of1 );
-			}
-			else if ( rightBetsCounter == 2 )
-			{
-				playAudio( ESoundType.WIN_1of2 );
-			}
-			else
-			{
-				playAudio( ESoundType.WIN_1of4 );
-			}
+		}
+		if ( rightBetsCounter == 0 )
+		{
+			playAudio( ESoundType.LOSE );
+		}
+		else if ( rightBetsCounter == 1 )
+		{
+			playAudio( ESoundType.WIN_1of1 );
+		}
+		else if ( rightBetsCounter == 2 )
+		{
+			playAudio( ESoundType.WIN_1of2 );
+		}
+		else
+		{
+			playAudio( ESoundType.WIN_1of4 );
 		}
 
 
@@ -2836,7 +2836,7 @@ public class GameController3D : MonoBehaviour
 
 			}
 		}
-		m_TargetSlot.transform.position = new Vector3( targetCardPosition.x, targetCardPosition.y, m_TargetSlot.transform.position.z );
+		m_TargetSlot.transform.position = new Vector3( targetCardPosition.x, m_TargetSlot.transform.position.y, targetCardPosition.z );
 
 		m_Dealer.moveCardFromFinalSlotToTargetPosition( finalCard3D );
 	}

@@ -288,7 +288,7 @@ public class Jetton : MonoBehaviour
 		}
 
 		if (m_CardsHighlight != null) {
-			Destroy (cardsHightlight);
+			Destroy (cardsHightlight.gameObject);
 		}
 
 		Destroy (gameObject);

@@ -57,6 +57,7 @@ public class Jetton3D : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		m_Audio = GetComponent<AudioSource> ();
 		m_GameController = FindObjectOfType<GameController3D> ();
 		m_Interactable = false;
 		m_ReadyForScratch = false;

@@ -30,6 +30,7 @@ public class JettonHighlight : MonoBehaviour {
 			this.m_ImgComponent = this.GetComponent<Image>();
 		}
 
+		this.StopAllCoroutines();
 		this.StartCoroutine(switchOn(0.5f));
 		this.m_IsOn = true;
 	}
@@ -43,13 +44,15 @@ public class JettonHighlight : MonoBehaviour {
 			this.m_ImgComponent = this.GetComponent<Image>();
 		}
 
+		this.StopAllCoroutines();
 		this.StartCoroutine(switchOff(0.5f));
 		this.m_IsOn = false;
 	}
 
 
 	private IEnumerator switchOn(float duration) {
-		float elapsedTime = 0.0f;
+		// Goes on from the alpha that an interrupted fade left.
+		float elapsedTime = this.m_ImgComponent.color.a / m_MaxAlphaValue * duration;
 		while (elapsedTime < duration) {
 			elapsedTime += Time.deltaTime;
 			float rate = elapsedTime / duration;
@@ -63,7 +66,7 @@ public class JettonHighlight : MonoBehaviour {
 	}
 
 	private IEnumerator switchOff(float duration) {
-		float elapsedTime = 0.0f;
+		float elapsedTime = (1.0f - this.m_ImgComponent.color.a / m_MaxAlphaValue) * duration;
 		while (elapsedTime < duration) {
 			elapsedTime += Time.deltaTime;
 			float rate = 1.0f - elapsedTime / duration;

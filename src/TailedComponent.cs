@@ -23,6 +23,7 @@ public class TailedComponent : MonoBehaviour {
 
     private int m_ShownFrameId = -1;
     private Sprite[] m_Tails;
+    private Dictionary<int, Sprite[]> m_Id2Tails = new Dictionary<int, Sprite[]>();
 
     // public
     public List<TailedAtlasData> m_TailedData;
@@ -81,8 +82,7 @@ public class TailedComponent : MonoBehaviour {
             }
             else if (m_MappingType == EMappingType.AS_INDEX)
             {
-                // In index mode only the last atlas's sprites are kept, so indexes from earlier
-                // atlases resolve against that last atlas's sprites.
+                // In index mode each animation ID keeps its own atlas's sprites for its indexes.
                 m_Tails = Resources.LoadAll<Sprite>(data.tailedTextureAtlas.name);
                 if (m_Tails.Length == 0)
                 {
@@ -109,6 +109,7 @@ public class TailedComponent : MonoBehaviour {
                     else
                     {
                         m_Id2Indexes.Add(animationID, tailsToShow);
+                        m_Id2Tails.Add(animationID, m_Tails);
                         m_Id2Size.Add(animationID, data.getTextureSize(i));
                         m_Id2TailSize.Add(animationID, data.tailSize);
                     }
@@ -175,10 +176,10 @@ public class TailedComponent : MonoBehaviour {
         }
         else
         {
-            // Extra entries are dropped from the list only; their GameObjects stay as children
-            // with their last sprite.
+            // Extra entries are dropped from the list and their GameObjects destroyed.
             while (m_SpriteRenderers.Count > numberOfTailsInWidth * numberOfTailsInHeight)
             {
+                Destroy(m_SpriteRenderers[m_SpriteRenderers.Count - 1]);
                 m_SpriteRenderers.RemoveAt(m_SpriteRenderers.Count - 1);
             }
         }
@@ -213,7 +214,7 @@ public class TailedComponent : MonoBehaviour {
             for (int i = 0; i < m_SpriteRenderers.Count; i++)
             {
                 SpriteRenderer rend = m_SpriteRenderers[i].GetComponent<SpriteRenderer>();
-                rend.sprite = m_Tails[tailsToShow[i]];
+                rend.sprite = m_Id2Tails[m_ShownFrameId][tailsToShow[i]];
 
             }
         }
@@ -222,19 +223,10 @@ public class TailedComponent : MonoBehaviour {
         float left = transform.position.x - size.x / 2;
         float bottom = transform.position.y - size.y / 2;
 
+        // For odd counts this is the true middle tile. Example: 3 tiles gives middle 1 and offsets
+        // 1, 0 and -1 steps.
         int middleHorizonatalIndex = numberOfTailsInWidth / 2;
         int middleVerticalIndex = numberOfTailsInHeight / 2;
-
-        // For odd counts the middle index rises by one, so offsets are asymmetric. Example: 3
-        // tiles gives middle 2 and offsets 2, 1 and 0 steps.
-        if (numberOfTailsInWidth % 2 == 1)
-        {
-            middleHorizonatalIndex++;
-        }
-        if(numberOfTailsInHeight % 2 == 1)
-        {
-            middleVerticalIndex++;
-        }
 
 
         // rozmisteni tailu na obrazovce

@@ -223,6 +223,11 @@ namespace UnityEngine
 			return PlayerLoop.startCoroutine(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			PlayerLoop.stopCoroutines(this);
+		}
+
 		/// <summary>
 		/// Calls the named method after time seconds of game time, even if the object was
 		/// deactivated meanwhile.

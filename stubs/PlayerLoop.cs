@@ -145,6 +145,11 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
+		internal static void stopCoroutines(MonoBehaviour owner)
+		{
+			sm_Routines.RemoveAll(r => r.owner == owner);
+		}
+
 		/// <summary>
 		/// Runs the routine to its next yield; false once it has ended or failed.
 		/// </summary>
@@ -269,7 +274,7 @@ namespace UnityEngine
 		{
 			obj.m_Destroyed = true;
 			GameObject go = obj as GameObject;
-			if (go != null)
+			if (!(go is null))
 			{
 				foreach (Transform child in go.transform)
 				{

@@ -47,4 +47,17 @@ public class ChipsAndCardsTests
 		Assert.Equal(color, card.cardColor);
 		Assert.Equal(value, card.cardValue);
 	}
+
+	[Fact]
+	public void ASlotFollowsItsReferenceObjectAtTheOffsetInFrontOfIt()
+	{
+		EngineHost.Reset();
+		Transform followed = new GameObject("Followed").transform;
+		followed.position = new Vector3(1, 2, 3);
+		CardSlot slot = new GameObject("Slot").AddComponent<CardSlot>();
+		Table.set(slot, "m_CatchMyOpponent", followed);
+		Table.set(slot, "m_ZOffset", -0.5f);
+		EngineHost.Step();
+		Assert.Equal(new Vector3(1, 2, 2.5f), slot.transform.position);
+	}
 }

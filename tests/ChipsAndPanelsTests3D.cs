@@ -40,6 +40,7 @@ public class ChipsAndPanelsTests3D : Table3DFixture
 		Assert.Equal("5$", gc.m_WalletValueLbl.text);
 		Jetton3D chip = gc.m_JettonAnchors.Select(a => a.GetComponent<CatchAnchor>()).SelectMany(a => a.jettonsOnAnchor).First(j => j.value == 5);
 		Assert.NotNull(chip.cardsHightlight);
+		Assert.Equal("JettonOn2CardsClip", chip.GetComponent<AudioSource>().clip.name);
 
 		m_Table.run("drag 5 from H7+H8 to bar");
 		EngineHost.Run(0.5f);

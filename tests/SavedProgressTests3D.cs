@@ -66,6 +66,8 @@ public class SavedProgressTests3D : Table3DFixture
 
 		m_Table.run("pick H7");
 		Assert.Equal("H7", lastCard());
+		// H7 lies in the board's bottom left quarter: the card is shown over the bottom right one
+		Assert.Equal(0.4f, gc.m_TargetSlot.transform.position.z, 3);
 		EngineHost.Run(2f);
 		Assert.Equal("+100$", gc.m_WinValueLbl.text);
 		Assert.Contains(m_Table.m_Dealer.roundStartingSlot.cardList, c => c.cardColor == ECardColor.CLUBS && c.cardValue == ECardValue._KING);

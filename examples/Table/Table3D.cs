@@ -86,8 +86,12 @@ public class Table3D : Table
 	{
 		for (int i = 0; i < 8; i++)
 		{
-			Jetton3D chip = make("Jetton" + sm_ChipValues[i], null, Vector3.zero, typeof(Jetton3D), typeof(Renderer), typeof(Rigidbody), typeof(BoxCollider)).GetComponent<Jetton3D>();
+			Jetton3D chip = make("Jetton" + sm_ChipValues[i], null, Vector3.zero, typeof(Jetton3D), typeof(Renderer), typeof(Rigidbody), typeof(BoxCollider), typeof(AudioSource)).GetComponent<Jetton3D>();
 			chip.m_Value = sm_ChipValues[i];
+			foreach (string name in new[] { "m_DecompositionClip", "m_JettonOn1CardClip", "m_JettonOn2CardsClip", "m_JettonOn4CardsClip" })
+			{
+				set(chip, name, clip(name.Substring(2)));
+			}
 			chip.tag = "Jetton";
 			set(gc, "m_Jetton" + sm_ChipValues[i], prefab(chip));
 			GameObject visualiser = make("PositionJetton" + sm_ChipValues[i], null, Vector3.zero);
