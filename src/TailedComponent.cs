@@ -22,7 +22,6 @@ public class TailedComponent : MonoBehaviour {
     private List<GameObject> m_SpriteRenderers = new List<GameObject>();
 
     private int m_ShownFrameId = -1;
-    private Sprite[] m_Tails;
     private Dictionary<int, Sprite[]> m_Id2Tails = new Dictionary<int, Sprite[]>();
 
     // public
@@ -83,8 +82,8 @@ public class TailedComponent : MonoBehaviour {
             else if (m_MappingType == EMappingType.AS_INDEX)
             {
                 // In index mode each animation ID keeps its own atlas's sprites for its indexes.
-                m_Tails = Resources.LoadAll<Sprite>(data.tailedTextureAtlas.name);
-                if (m_Tails.Length == 0)
+                Sprite[] tails = Resources.LoadAll<Sprite>(data.tailedTextureAtlas.name);
+                if (tails.Length == 0)
                 {
                     Debug.LogError("ERROR: No tail-sprites loaded!! Maybe, wrong connection to tailed atlas data.");
                     return;
@@ -109,7 +108,7 @@ public class TailedComponent : MonoBehaviour {
                     else
                     {
                         m_Id2Indexes.Add(animationID, tailsToShow);
-                        m_Id2Tails.Add(animationID, m_Tails);
+                        m_Id2Tails.Add(animationID, tails);
                         m_Id2Size.Add(animationID, data.getTextureSize(i));
                         m_Id2TailSize.Add(animationID, data.tailSize);
                     }
