@@ -39,16 +39,16 @@ public class CatchAnchor : MonoBehaviour
             //pokud jsou karty nektivni pak je to ta 3D varianta.
             if (!m_ObjectsToCenter[0].activeSelf)
             {
-                List<GameObject> vyr = new List<GameObject>();
+                List<GameObject> pokerVariants = new List<GameObject>();
                 foreach (GameObject cardObject in m_ObjectsToCenter)
                 {
                     CardOnBoard cardOnBoard = cardObject.GetComponent<CardOnBoard>();
                     // Returns the linked pokerVariant objects in place of the inactive board
                     // cards, in the same order.
-                    vyr.Add(cardOnBoard.pokerVariant.gameObject);
+                    pokerVariants.Add(cardOnBoard.pokerVariant.gameObject);
                 }
 
-                return vyr;
+                return pokerVariants;
             }
             return m_ObjectsToCenter;
         }

@@ -658,16 +658,16 @@ public class GameController : MonoBehaviour
 			}
 			List<GameObject> highlightedCards = jetton.catchAnchor.cardsBelow;
 			
-			bool jettonMato = false;
+			bool cardRight = false;
 			foreach (GameObject oneCard in highlightedCards )
 			{
 				CardOnBoard tempCard = oneCard.GetComponent<CardOnBoard>();
 				if (tempCard.cardColor == m_CardOnTop.cardColor && tempCard.cardValue == m_CardOnTop.cardValue)
 				{
-					jettonMato = true;
+					cardRight = true;
 				}
 			}
-			if (jettonMato)
+			if (cardRight)
 			{
 				// Sums the covered cards of the winning chips; it picks the result sound below, so
 				// 0 means no chip won.
@@ -1092,25 +1092,25 @@ public class GameController : MonoBehaviour
 			jetton.catchAnchor = m_NearestAnchor;
 			jetton.jettonIsDown = false;
 			//3.) Podle poctu karet pod kotvou vytvorim zvyrazneni karet
-			Image bestbetGameBoardCardsApatek = null;
+			Image highlight = null;
 			if ( m_NearestAnchor.cardsBelowCount == 1 )
 			{
-				bestbetGameBoardCardsApatek = Instantiate( m_CardHighlight1x );
-				RectTransform rectTransform = bestbetGameBoardCardsApatek.GetComponent<RectTransform>();
+				highlight = Instantiate( m_CardHighlight1x );
+				RectTransform rectTransform = highlight.GetComponent<RectTransform>();
 				rectTransform.sizeDelta = m_PanelLayouting.cardSize;
 				jetton.jettonOnCards( 1 );
 			}
 			else if ( m_NearestAnchor.cardsBelowCount == 2 && m_NearestAnchor.horizontal2Cards )
 			{
-				bestbetGameBoardCardsApatek = Instantiate( m_CardHighlight2xHorizontal );
-				RectTransform rectTransform = bestbetGameBoardCardsApatek.GetComponent<RectTransform>();
+				highlight = Instantiate( m_CardHighlight2xHorizontal );
+				RectTransform rectTransform = highlight.GetComponent<RectTransform>();
 				rectTransform.sizeDelta = new Vector2( m_PanelLayouting.cardSize.x * 2, m_PanelLayouting.cardSize.y );
 				jetton.jettonOnCards( 2 );
 			}
 			else if ( m_NearestAnchor.cardsBelowCount == 2 && !m_NearestAnchor.horizontal2Cards )
 			{
-				bestbetGameBoardCardsApatek = Instantiate( m_CardHighlight2xVertical );
-				RectTransform rectTransform = bestbetGameBoardCardsApatek.GetComponent<RectTransform>();
+				highlight = Instantiate( m_CardHighlight2xVertical );
+				RectTransform rectTransform = highlight.GetComponent<RectTransform>();
 				rectTransform.sizeDelta = new Vector2( m_PanelLayouting.cardSize.x, m_PanelLayouting.cardSize.y * 2 );
 				jetton.jettonOnCards( 2 );
 			}
@@ -1118,19 +1118,19 @@ public class GameController : MonoBehaviour
 			// cards leaves the highlight null.
 			if ( m_NearestAnchor.cardsBelowCount == 4 )
 			{
-				bestbetGameBoardCardsApatek = Instantiate( m_CardHighlight4x );
-				RectTransform rectTransform = bestbetGameBoardCardsApatek.GetComponent<RectTransform>();
+				highlight = Instantiate( m_CardHighlight4x );
+				RectTransform rectTransform = highlight.GetComponent<RectTransform>();
 				rectTransform.sizeDelta = new Vector2( m_PanelLayouting.cardSize.x * 2, m_PanelLayouting.cardSize.y * 2 );
 				jetton.jettonOnCards( 4 );
 			}
 			//3.) Zvyrazneni umistim pod zetony
-			bestbetGameBoardCardsApatek.transform.SetParent( transform );
+			highlight.transform.SetParent( transform );
 			int siblingIndex = lowestJettonSiblingIndex();
-			bestbetGameBoardCardsApatek.transform.SetSiblingIndex( siblingIndex );
-			bestbetGameBoardCardsApatek.transform.localScale = new Vector3(1f,1f,1f);
-			bestbetGameBoardCardsApatek.transform.position = new Vector3( m_NearestAnchor.transform.position.x, m_NearestAnchor.transform.position.y, m_NearestAnchor.transform.position.z );
+			highlight.transform.SetSiblingIndex( siblingIndex );
+			highlight.transform.localScale = new Vector3(1f,1f,1f);
+			highlight.transform.position = new Vector3( m_NearestAnchor.transform.position.x, m_NearestAnchor.transform.position.y, m_NearestAnchor.transform.position.z );
 			//4.) Zeton si pamatuje svoje zvyrazneni
-			jetton.cardsHightlight = bestbetGameBoardCardsApatek;
+			jetton.cardsHightlight = highlight;
 		}
 		//2.) Zadna kotva neni, presunu zeton zpet do baru
 		else
@@ -1405,8 +1405,8 @@ public class GameController : MonoBehaviour
 		//4.) Serazene hodnoty priradim kotvam uprostred spodniho baru
 		int slotsForJettons = 8-jettonValuesList.Count;
 		int index = 0;
-		int compartation = slotsForJettons/2;
-		int offset = slotsForJettons - compartation;
+		int prependNulls = slotsForJettons/2;
+		int offset = slotsForJettons - prependNulls;
 		for (int i = 0; i < 8; ++i )
 		{
 			if (i < slotsForJettons/2)

@@ -528,10 +528,10 @@ public class GameController3D : MonoBehaviour
 
 
 			loadGameProgress();
-			List<int> x = m_GameProgress.lastBellowJettons;
-			if ( x.Count != currentJettonsInBar.Count )
+			List<int> lastBellowJettons = m_GameProgress.lastBellowJettons;
+			if ( lastBellowJettons.Count != currentJettonsInBar.Count )
 			{
-				Debug.Log( "Nesedi pocet zetonu ve spodni liste po obnove aplikace -> controlValuesCount = " + x.Count + " currentValuesCount = " + currentJettonsInBar.Count );
+				Debug.Log( "Nesedi pocet zetonu ve spodni liste po obnove aplikace -> controlValuesCount = " + lastBellowJettons.Count + " currentValuesCount = " + currentJettonsInBar.Count );
 			}
 
 		}

@@ -190,20 +190,20 @@ public class Jetton : MonoBehaviour
 	}
 
 	public void jettonOnCards(int cardsCount){
-		AudioClip overjovacci = null;
+		AudioClip clip = null;
 		if (cardsCount == 1) {
-			overjovacci = m_JettonOn1CardClip;
+			clip = m_JettonOn1CardClip;
 		} else if (cardsCount == 2) {
-			overjovacci = m_JettonOn2CardsClip;
+			clip = m_JettonOn2CardsClip;
 		} else if (cardsCount == 4) {
-			overjovacci = m_JettonOn4CardsClip;
+			clip = m_JettonOn4CardsClip;
 		}
 
 			// Counts other than 1, 2 or 4 still call Play with a null clip.
 			if (!m_Audio) {
 				return;
 			}
-			m_Audio.clip = overjovacci;
+			m_Audio.clip = clip;
 			m_Audio.Play ();
 	}
 

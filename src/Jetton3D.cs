@@ -253,20 +253,20 @@ public class Jetton3D : MonoBehaviour
 	}
 
 	public void jettonOnCards(int cardsCount){
-		AudioClip overjovacci = null;
+		AudioClip clip = null;
 		if (cardsCount == 1) {
-			overjovacci = m_JettonOn1CardClip;
+			clip = m_JettonOn1CardClip;
 		} else if (cardsCount == 2) {
-			overjovacci = m_JettonOn2CardsClip;
+			clip = m_JettonOn2CardsClip;
 		} else if (cardsCount == 4) {
-			overjovacci = m_JettonOn4CardsClip;
+			clip = m_JettonOn4CardsClip;
 		}
 
 		// Unlike the 2D chip, counts other than 1, 2 or 4 play nothing.
-		if (!m_Audio || overjovacci == null) {
+		if (!m_Audio || clip == null) {
 			return;
 		}
-		m_Audio.clip = overjovacci;
+		m_Audio.clip = clip;
 		m_Audio.Play ();
 	}
 
