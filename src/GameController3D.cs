@@ -1085,7 +1085,7 @@ public class GameController3D : MonoBehaviour
 
 		if ( dotIndex < 0 ) //nemame na cum holt
 		{
-			m_WinValueText.text = ( (int)jackpotHigh ).ToString() + " $"; ;
+			m_WinValueText.text = ( (int)jackpotHigh ).ToString() + " $";
 		}
 		else //takze to je XX.XXsomething
 		{
@@ -2374,7 +2374,7 @@ public class GameController3D : MonoBehaviour
 		else //bude se pridavat, takze zetonu chci zjistit slot pro zeton
 		{
 			m_JettonsValue2ContainerStack[jetton.value].Add( jetton );
-			anchorInWC = new Vector3( roomForTheStack.x, 0.05f + ( m_JettonsValue2ContainerStack[jetton.value].Count - 1 ) * 0.08f, roomForTheStack.z );
+			anchorInWC = new Vector3( roomForTheStack.x, 0.05f + ( m_JettonsValue2ContainerStack[jetton.value].Count - 1 ) * GameController3D.sm_JettonThickness, roomForTheStack.z );
 		}
 
 		return new Vector3( anchorInWC.x - m_Dispersion / 2 + UnityEngine.Random.Range( 0, m_Dispersion ), anchorInWC.y, anchorInWC.z - m_Dispersion / 2 + UnityEngine.Random.Range( 0, m_Dispersion ) );

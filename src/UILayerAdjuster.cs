@@ -49,7 +49,7 @@ public class UILayerAdjuster : MonoBehaviour {
     /// </summary>
     void adjustElements(int ratio)
     { 
-        if (ratio == (int)133)
+        if (ratio == 133)
         {
             m_BalanceNotes.transform.localScale = new Vector3(0.85f, 0.85f, 1);
             m_LevelProgress.transform.localScale = new Vector3(0.9f, 0.9f, 1);
@@ -60,7 +60,7 @@ public class UILayerAdjuster : MonoBehaviour {
             m_GetChipsBtn.anchoredPosition = new Vector2(0, 350);
             m_CloseRoundBtn.anchoredPosition = new Vector2(0, 350);
         }
-        else if (ratio == (int)160)
+        else if (ratio == 160)
         {
             m_BalanceNotes.transform.localScale = new Vector3(0.95f, 0.95f, 1);
             m_LevelProgress.transform.localScale = new Vector3(0.95f, 0.95f, 1);
@@ -71,7 +71,7 @@ public class UILayerAdjuster : MonoBehaviour {
             m_GetChipsBtn.anchoredPosition = new Vector2(0, 280);
             m_CloseRoundBtn.anchoredPosition = new Vector2(15, 280);
         }
-        else if (ratio == (int)150)
+        else if (ratio == 150)
         {
             m_BalanceNotes.transform.localScale = new Vector3(0.9f, 0.9f, 1);
             m_LevelProgress.transform.localScale = new Vector3(0.9f, 0.9f, 1);
@@ -82,7 +82,7 @@ public class UILayerAdjuster : MonoBehaviour {
             m_GetChipsBtn.anchoredPosition = new Vector2(-10, 280);
             m_CloseRoundBtn.anchoredPosition = new Vector2(15, 280);
         }
-        else if (ratio == (int)166)
+        else if (ratio == 166)
         {
             m_BalanceNotes.transform.localScale = new Vector3(0.95f, 0.9f, 1);
             m_LevelProgress.transform.localScale = new Vector3(0.95f, 0.9f, 1);
@@ -93,7 +93,7 @@ public class UILayerAdjuster : MonoBehaviour {
             m_GetChipsBtn.anchoredPosition = new Vector2(-5, 240);
             m_CloseRoundBtn.anchoredPosition = new Vector2(10, 240);
         }
-        else if (ratio == (int)177)
+        else if (ratio == 177)
         {
             m_BalanceNotes.transform.localScale = new Vector3(0.95f, 0.9f, 1);
             m_LevelProgress.transform.localScale = new Vector3(0.95f, 0.9f, 1);
